@@ -1220,6 +1220,7 @@ namespace EmailSettings
         /// Holds the most recently constructed form; the constructor overwrites it.
         /// </summary>
         public static FrmProgress instance = null;
+        private delegate void delSetValue(int nowvalue, int total1, int total2);
         private System.Windows.Forms.Timer timer1;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.Label label2;

@@ -1018,12 +1018,12 @@ ref oMissings1, ref oMissings2, ref oMissings3, ref oMissings4, ref oMissings5, 
                 //header
                 TableS.DefaultCell.Colspan = 2;
                 TableS.DefaultCell.HorizontalAlignment = Element.ALIGN_CENTER;
-                TableS.DefaultCell.BackgroundColor = new iTextSharp.text.Color(0xC0, 0xC0, 0xC0);
+                TableS.DefaultCell.BackgroundColor = new iTextSharp.text.BaseColor(0xC0, 0xC0, 0xC0);
                 TableS.AddCell(new Paragraph(Model + RC_name, fontModel));
 
                 TableS.DefaultCell.Colspan = 1;
                 TableS.DefaultCell.HorizontalAlignment = Element.ALIGN_LEFT;
-                TableS.DefaultCell.BackgroundColor = new iTextSharp.text.Color(0xFF, 0xFF, 0xFF);
+                TableS.DefaultCell.BackgroundColor = new iTextSharp.text.BaseColor(0xFF, 0xFF, 0xFF);
                 TableS.AddCell(new Paragraph(Language.LNG_UserInformation, fontTitle));
                 TableS.AddCell(new Paragraph(userIfm, fontTitle));
                 TableS.AddCell(new Paragraph(Language.LNG_Number, fontTitle));

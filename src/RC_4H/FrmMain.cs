@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.IO.Ports;
 using System.Diagnostics;
 using Microsoft.Win32;
+using EmailSettings;
 
 namespace RC_4H
 {
@@ -408,10 +409,10 @@ namespace RC_4H
                 {
                     if (Comm.upsum > 0)
                     {
-                        Comm.upnow = 0;
+                        Comm.UploadIndex = 0;
                         //开启新线程,下载数据
                         Thread t = new Thread(comm1.upload);
-                        t.Start(Comm.upnow);//新线程t
+                        t.Start(Comm.UploadIndex);//新线程t
 
                         //开启新线程,显示下载过程
                         Thread tshow = new Thread(new ThreadStart(showProccess));
@@ -514,7 +515,7 @@ namespace RC_4H
             {
                 if (frmPro != null && !frmPro.IsDisposed)
                 {
-                    this.processEvent(Comm.upnow, Comm.upsum, Comm.datasum);
+                    this.processEvent(Comm.UploadIndex, Comm.upsum, Comm.datasum);
                 }
             }
             catch (System.Exception)
