@@ -29,8 +29,11 @@ namespace EmailSettings
             DataLogger.str_Interval = (DataLogger.Interval / 3600) + ":" + (DataLogger.Interval % 3600 / 60) + ":" + (DataLogger.Interval % 3600 % 60) + " H:M:S";
             DataLogger.uplimitT = DataLogger.CtoF((short)(p[8] * 256 + p[9]) / 10f, DataLogger.TemUnit);
             DataLogger.downlimitT = DataLogger.CtoF((short)(p[10] * 256 + p[11]) / 10f, DataLogger.TemUnit);
-            DataLogger.uplimitH = (p[153] * 256 + p[154]) / 10f;
-            DataLogger.downlimitH = (p[155] * 256 + p[156]) / 10f;
+            if (p.Length >= 160)
+            {
+                DataLogger.uplimitH = (p[153] * 256 + p[154]) / 10f;
+                DataLogger.downlimitH = (p[155] * 256 + p[156]) / 10f;
+            }
             DataLogger.userIfm = System.Text.Encoding.Default.GetString(p, 38, 100).TrimEnd('\0').Trim();
             DataLogger.number = System.Text.Encoding.Default.GetString(p, 138, 10).TrimEnd('\0').Trim();
             DataLogger.delaytime = DataLogger.DelayValue(p[148]);
