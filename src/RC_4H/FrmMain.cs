@@ -1302,6 +1302,10 @@ namespace RC_4H
         {
             try
             {
+                // Mono on Linux does not hand a document to xdg-open itself
+                if (Environment.OSVersion.Platform == PlatformID.Unix)
+                    Process.Start("xdg-open", Path.Combine(Application.StartupPath, "Help.chm"));
+                else
                 Process.Start(Application.StartupPath + "\\Help.chm");
             }
             catch (Exception ex)
