@@ -1328,6 +1328,7 @@ namespace RC_4H
                         break;
                     }
                 }
+                SerialCommKey.Close();
                 if (a > 0)
                 {
                     return true;
@@ -1368,6 +1369,7 @@ namespace RC_4H
                         break;
                     }
                 }
+                SerialCommKey.Close();
                 if (a > 0)
                 {
                     return true;
