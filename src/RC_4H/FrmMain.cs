@@ -1332,6 +1332,7 @@ namespace RC_4H
                         break;
                     }
                 }
+                SerialCommKey.Close();
                 if (a > 0)
                 {
                     return true;
@@ -1372,6 +1373,7 @@ namespace RC_4H
                         break;
                     }
                 }
+                SerialCommKey.Close();
                 if (a > 0)
                 {
                     return true;
