@@ -529,6 +529,7 @@ namespace EmailSettings
             Attachment mailAttachment;
             SmtpClient MailClient = new SmtpClient();
             mailMessage = new MailMessage();
+            mailMessage.Body = "";//Mono's SmtpClient fails on a null body
             try
             {
                 if (istest)

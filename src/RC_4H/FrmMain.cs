@@ -657,7 +657,7 @@ namespace RC_4H
                     }
                     else
                     {
-
+                        DataLogger.addressee = "";
                         foreach (DataLogger.EmailAdd em in DataLogger.EAlist)
                         {
                             if (em.chk)
@@ -672,6 +672,11 @@ namespace RC_4H
                             Application.DoEvents();
                             string[] filenames = new string[1];
                             DataLogger.sendEmail(filenames, DataLogger.CurrentEmailSettings, DataLogger.EAlist, false);
+                        }
+                        else
+                        {
+                            MessageBox.Show(Language.LNG_NoRecipient);
+                            DataLogger.sending = false;
                         }
                     }
                 }
