@@ -125,6 +125,9 @@ namespace EmailSettings
         public static string LNG_UploadingData = "Downloading ";
         public static string LNG_UserInformation = "User information";
 
+        public static string LNG_Records = "Saved records";
+        public static string LNG_Summary = "Summary";
+
         public Language()
         {
             LNG_Language = "EN";
