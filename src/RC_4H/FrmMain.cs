@@ -1333,6 +1333,7 @@ namespace RC_4H
                         break;
                     }
                 }
+                SerialCommKey.Close();
                 if (a > 0)
                 {
                     return true;
@@ -1373,6 +1374,7 @@ namespace RC_4H
                         break;
                     }
                 }
+                SerialCommKey.Close();
                 if (a > 0)
                 {
                     return true;
