@@ -619,6 +619,7 @@ namespace EmailSettings
                 MessageBox.Show(Language.LNG_EmailFailed);
                 if (mailMessage != null)
                 {
+                    mailMessage.Attachments.Dispose();//Mono's MailMessage.Dispose leaves the files open
                     mailMessage.Dispose();
                 }
             }
@@ -632,6 +633,7 @@ namespace EmailSettings
 
             if (mailMessage != null)
             {
+                mailMessage.Attachments.Dispose();//Mono's MailMessage.Dispose leaves the files open
                 mailMessage.Dispose();
             }
             if (e.Error != null)
