@@ -1170,6 +1170,7 @@ namespace RC_4H
                             return;
                         }
                         File.Copy(DataLogger.DBName, saveFileDlg.FileName);
+                        DataLogger.CEConn.Open();
                         MessageBox.Show(Language.LNG_Backup + Language.LNG_Success);
                     }
                     catch (Exception)
@@ -1205,6 +1206,7 @@ namespace RC_4H
 
                         DataLogger.DataTable1.Clear();
                         DataLogger.DataTable2.Clear();
+                        DataLogger.EAlist.Clear();
                         File.Copy(openFileDlg.FileName, DataLogger.DBName, true);
                         DataLogger.ConnDataBase();
                     }

@@ -23,6 +23,7 @@ namespace RC_4H.Tests
         public static List<string> Shown = new List<string>();
         public static DialogResult Answer = DialogResult.OK;
         public static string FileName;
+        public static Queue<string> Inputs = new Queue<string>();
         static HashSet<Form> handled = new HashSet<Form>();
 
         static Ui()
@@ -60,6 +61,16 @@ namespace RC_4H.Tests
                         string text = (string)f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
                         lock (Shown) Shown.Add(text);
                         f.BeginInvoke(new MethodInvoker(() => f.DialogResult = Answer));
+                    }
+                    else if (type == "Form" && f.Controls.OfType<TextBox>().Any())
+                    {
+                        handled.Add(f);
+                        string input = Inputs.Count > 0 ? Inputs.Dequeue() : null;
+                        f.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            f.Controls.OfType<TextBox>().First().Text = input ?? "";
+                            f.Controls.OfType<Button>().First(b => b.Text == (input == null ? "Cancel" : "OK")).PerformClick();
+                        }));
                     }
                     else if (type == "DialogForm" && FileName != null)
                     {
