@@ -356,7 +356,10 @@ namespace EmailSettings
                 {
                     y += h;
                     for (int k = 0; k < (humid ? 4 : 3); k++)
-                        g.DrawString(DataLogger.dgArray[printRow, k].ToString(), this.Font, Brushes.Black, x[k], y);
+                    {
+                        object v = DataLogger.dgArray[printRow, k];
+                        g.DrawString(v is float ? ((float)v).ToString("0.0") : v.ToString(), this.Font, Brushes.Black, x[k], y);
+                    }
                 }
             }
             e.HasMorePages = printRow < temps.Length;
@@ -508,7 +511,7 @@ namespace EmailSettings
             this.lvInfo.TabIndex = 0;
             this.lvInfo.View = System.Windows.Forms.View.Details;
             this.columnHeader1.Width = 190;
-            this.columnHeader2.Width = 180;
+            this.columnHeader2.Width = 240;
             // 
             // grpRecord
             // 
