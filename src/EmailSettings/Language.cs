@@ -125,6 +125,24 @@ namespace EmailSettings
         public static string LNG_UploadingData = "Downloading ";
         public static string LNG_UserInformation = "User information";
 
+        // FrmParameter
+        public static string LNG_Alarm = "Alarm";
+        public static string LNG_Calibration = " calibration";
+        public static string LNG_Clock = "Logger clock";
+        public static string LNG_Off = "Off";
+        public static string LNG_On = "On";
+        public static string LNG_OutOfRange = "{0} must be from {1} to {2}";
+        public static string LNG_Recording = "Recording";
+        public static string LNG_Set = "Set";
+        public static string LNG_StationNumber = "Station number";
+        public static string LNG_Status = "Status";
+        public static string LNG_StopButton = "Stop button";
+        public static string LNG_SyncClock = "Set to PC time";
+        public static string LNG_Times = " times";
+        public static string LNG_Tone = "Tone";
+        public static string LNG_TooLong = "{0} takes at most {1} bytes";
+        public static string LNG_Waiting = "Waiting for a delayed start";
+
         public Language()
         {
             LNG_Language = "EN";
