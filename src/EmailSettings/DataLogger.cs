@@ -529,6 +529,7 @@ namespace EmailSettings
             Attachment mailAttachment;
             SmtpClient MailClient = new SmtpClient();
             mailMessage = new MailMessage();
+            mailMessage.Body = "";//Mono's SmtpClient fails on a null body
             try
             {
                 if (istest)
@@ -618,6 +619,7 @@ namespace EmailSettings
                 MessageBox.Show(Language.LNG_EmailFailed);
                 if (mailMessage != null)
                 {
+                    mailMessage.Attachments.Dispose();//Mono's MailMessage.Dispose leaves the files open
                     mailMessage.Dispose();
                 }
             }
@@ -631,6 +633,7 @@ namespace EmailSettings
 
             if (mailMessage != null)
             {
+                mailMessage.Attachments.Dispose();//Mono's MailMessage.Dispose leaves the files open
                 mailMessage.Dispose();
             }
             if (e.Error != null)
