@@ -79,7 +79,7 @@ namespace RC_4H.Tests
                         FileName = null;
                         f.BeginInvoke(new MethodInvoker(() =>
                         {
-                            f.Controls.OfType<ComboBox>().First().Text = name;
+                            f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = name;
                             f.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
                         }));
                     }

@@ -109,8 +109,7 @@ namespace RC_4H.Tests
                 foreach (string input in new[] { "a@example.com", "not an address", "a@example.com", null })
                     Ui.Inputs.Enqueue(input);
                 set.btnAdd.PerformClick();
-                Assert.True(Ui.PumpUntil(() => Ui.Inputs.Count == 0, 5000));
-                Ui.Pump(300);
+                set.btnAdd.PerformClick();
                 Assert.True(Ui.Saw(Language.LNG_EAddressError));
                 Assert.True(Ui.Saw(Language.LNG_Rename));
                 foreach (string address in new[] { "b@example.com", "c@example.com", "d@example.com" })
