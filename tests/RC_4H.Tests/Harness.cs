@@ -185,6 +185,7 @@ namespace RC_4H.Tests
                 return;
             Process.Start("kill", "-TERM " + process.Id).WaitForExit();
             process.WaitForExit(5000);
+            Ui.PumpUntil(() => !Comm.IsHands, 3000);
         }
     }
 }
