@@ -62,6 +62,13 @@ namespace RC_4H.Tests
                         lock (Shown) Shown.Add(text);
                         f.BeginInvoke(new MethodInvoker(() => f.DialogResult = Answer));
                     }
+                    else if (type == "PrintPreviewDialog")
+                    {
+                        handled.Add(f);
+                        lock (Shown) Shown.Add(type);
+                        Thread.Sleep(2000);
+                        f.BeginInvoke(new MethodInvoker(f.Close));
+                    }
                     else if (type == "Form" && f.Controls.OfType<TextBox>().Any())
                     {
                         handled.Add(f);
