@@ -74,7 +74,7 @@ namespace RC_4H.Tests
         }
 
         [Fact]
-        public void AutoUploadDownloadsAPluggedInLoggerAndUnplugShowsTheMessage()
+        public void AutoUploadDownloadsAPluggedInLoggerWithoutAClick()
         {
             App.Main.ToString();
             DataLogger.autoupload = true;
@@ -83,17 +83,29 @@ namespace RC_4H.Tests
                 using (new Logger("--readings 120 --interval 30"))
                 {
                     Ui.Reset();
-                    Assert.True(Ui.PumpUntil(() => Comm.table1.Rows.Count == 120 && Comm.upstop, 20000));
+                    Assert.True(Ui.PumpUntil(() => Comm.table1.Rows.Count == 120 && Comm.upstop && App.Main.frmdata != null && App.Main.frmdata.Visible, 20000));
                     Assert.Equal(30, DataLogger.Interval);
                 }
-                Assert.True(Ui.PumpUntil(() => FrmMessage.FrmMessageShow != null && FrmMessage.FrmMessageShow.Visible, 5000));
-                Assert.False(Comm.isconnection);
-                FrmMessage.close();
             }
             finally
             {
                 DataLogger.autoupload = false;
             }
+        }
+
+        [Fact]
+        public void UnplugDropsTheConnectionAndShowsTheMessage()
+        {
+            App.Main.ToString();
+            using (new Logger())
+            {
+                App.Click("tsbConnect");
+                Assert.True(Comm.isconnection);
+            }
+            Assert.True(Ui.PumpUntil(() => FrmMessage.FrmMessageShow != null && FrmMessage.FrmMessageShow.Visible, 5000));
+            Assert.False(Comm.isconnection);
+            Assert.Null(App.Main.frmP.IsDisposed ? null : App.Main.frmP);
+            FrmMessage.close();
         }
     }
 }

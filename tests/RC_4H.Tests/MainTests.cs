@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -40,10 +41,15 @@ namespace RC_4H.Tests
         }
 
         [Fact]
-        public void HelpIsACompiledHelpFileBesideTheProgram()
+        public void HelpOpensTheCompiledHelpFileInAViewer()
         {
-            string help = Path.Combine(Path.GetDirectoryName(typeof(FrmMain).Assembly.Location), "../../../../src/RC_4H/bin/Debug/Help.chm");
-            Assert.Equal("ITSF", new string(File.ReadAllBytes(help).Take(4).Select(b => (char)b).ToArray()));
+            App.Main.ToString();
+            File.Copy(Path.Combine(Application.StartupPath, "../../../../src/RC_4H/bin/Debug/Help.chm"), App.StartupFile("Help.chm"), true);
+            App.Click("helpToolStripMenuItem");
+            Func<Process> viewer = () => Process.GetProcesses().FirstOrDefault(p => { try { return p.ProcessName == "xchm"; } catch (Exception) { return false; } });
+            Assert.True(Ui.PumpUntil(() => viewer() != null, 10000));
+            viewer().Kill();
+            Assert.Equal("ITSF", new string(File.ReadAllBytes(App.StartupFile("Help.chm")).Take(4).Select(b => (char)b).ToArray()));
         }
 
         [Fact]
