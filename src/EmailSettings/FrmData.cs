@@ -31,7 +31,6 @@ namespace EmailSettings
         private List<string[]> info = new List<string[]>();
         private int printRow;
 
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.GroupBox grpRecord;
         private System.Windows.Forms.ListBox lstRecord;
@@ -447,15 +446,6 @@ namespace EmailSettings
                     g.DrawLines(penH, ph);
             }
             g.ResetClip();
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
         }
 
         #region Windows Form Designer generated code

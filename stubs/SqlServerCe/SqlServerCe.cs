@@ -13,7 +13,7 @@ using Mono.Data.Sqlite;
 
 namespace System.Data.SqlServerCe
 {
-    public class SqlCeConnection : IDisposable
+    public class SqlCeConnection
     {
         internal SqliteConnection Connection;
 
@@ -25,10 +25,9 @@ namespace System.Data.SqlServerCe
         public ConnectionState State { get { return Connection.State; } }
         public void Open() { Connection.Open(); }
         public void Close() { Connection.Close(); }
-        public void Dispose() { Connection.Dispose(); }
     }
 
-    public class SqlCeEngine : IDisposable
+    public class SqlCeEngine
     {
         private string connectionString;
 
@@ -44,7 +43,7 @@ namespace System.Data.SqlServerCe
         }
     }
 
-    public class SqlCeCommand : IDisposable
+    public class SqlCeCommand
     {
         internal SqliteCommand Command;
 
@@ -72,10 +71,9 @@ namespace System.Data.SqlServerCe
             return Regex.IsMatch(Command.CommandText, @"^\s*(INSERT|UPDATE|DELETE)\b", RegexOptions.IgnoreCase) ? rows : -1;
         }
 
-        public void Dispose() { Command.Dispose(); }
     }
 
-    public class SqlCeDataReader : IDisposable
+    public class SqlCeDataReader
     {
         private SqliteDataReader reader;
 
@@ -85,10 +83,9 @@ namespace System.Data.SqlServerCe
         public bool GetBoolean(int i) { return Convert.ToBoolean(reader.GetValue(i)); }
         public string GetString(int i) { return Convert.ToString(reader.GetValue(i)); }
         public void Close() { reader.Close(); }
-        public void Dispose() { reader.Dispose(); }
     }
 
-    public class SqlCeDataAdapter : IDisposable
+    public class SqlCeDataAdapter
     {
         private SqlCeCommand command;
 
@@ -100,7 +97,5 @@ namespace System.Data.SqlServerCe
             using (SqliteDataAdapter adapter = new SqliteDataAdapter(command.Command))
                 return adapter.Fill(table);
         }
-
-        public void Dispose() { }
     }
 }
