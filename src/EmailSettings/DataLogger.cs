@@ -408,7 +408,8 @@ namespace EmailSettings
             }
             catch (Exception)
             {
-                sqlDR.Close();
+                if (sqlDR != null)
+                    sqlDR.Close();
                 return false;
             }
 
@@ -914,7 +915,7 @@ ref oMissings1, ref oMissings2, ref oMissings3, ref oMissings4, ref oMissings5, 
         //保存text格式文档 
         public static bool saveTxt(string pathName)
         {
-            StreamWriter writelog;//保存文件
+            StreamWriter writelog = null;//保存文件
             string RC_name;
 
             try
@@ -951,6 +952,8 @@ ref oMissings1, ref oMissings2, ref oMissings3, ref oMissings4, ref oMissings5, 
 
             catch (Exception)
             {
+                if (writelog != null)
+                    writelog.Close();
                 MessageBox.Show("TXT" + Language.LNG_ExportError);
                 return false;
             }
@@ -959,6 +962,7 @@ ref oMissings1, ref oMissings2, ref oMissings3, ref oMissings4, ref oMissings5, 
         //保存pdf格式文档
         public static bool savePdf(string pdfFile, string fontPath, float fontSize)
         {
+            FileStream pdfStream = null;
             try
             {
                 // 实例化Document 
@@ -987,7 +991,7 @@ ref oMissings1, ref oMissings2, ref oMissings3, ref oMissings4, ref oMissings5, 
                 // 实例化图片 
                 iTextSharp.text.Image img = iTextSharp.text.Image.GetInstance(Application.StartupPath + "\\tmp.bmp");
 
-                iTextSharp.text.pdf.PdfWriter.GetInstance(document, new FileStream(pdfFile, FileMode.Create));
+                iTextSharp.text.pdf.PdfWriter.GetInstance(document, pdfStream = new FileStream(pdfFile, FileMode.Create));
                 iTextSharp.text.HeaderFooter footer = new iTextSharp.text.HeaderFooter(new iTextSharp.text.Phrase("", font), true);
                 footer.Border = iTextSharp.text.Rectangle.NO_BORDER;
                 footer.Alignment = iTextSharp.text.Rectangle.ALIGN_CENTER;
@@ -1148,6 +1152,8 @@ ref oMissings1, ref oMissings2, ref oMissings3, ref oMissings4, ref oMissings5, 
             }
             catch (Exception)
             {
+                if (pdfStream != null)
+                    pdfStream.Close();
                 MessageBox.Show("PDF" + Language.LNG_ExportError);
                 return false;
             }

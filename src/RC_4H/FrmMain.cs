@@ -333,7 +333,7 @@ namespace RC_4H
                                 Comm.SetClock = false;
                             }
                         }
-                        else
+                        else if (c > 0)
                         {
                             Comm.SetClock = false;
                         }
@@ -1167,14 +1167,16 @@ namespace RC_4H
 
                         if (saveFileDlg.FileName == DataLogger.DBName)
                         {
+                            DataLogger.CEConn.Open();
                             return;
                         }
-                        File.Copy(DataLogger.DBName, saveFileDlg.FileName);
+                        File.Copy(DataLogger.DBName, saveFileDlg.FileName, true);
                         DataLogger.CEConn.Open();
                         MessageBox.Show(Language.LNG_Backup + Language.LNG_Success);
                     }
                     catch (Exception)
                     {
+                        DataLogger.CEConn.Open();
                         MessageBox.Show(Language.LNG_Backup + Language.LNG_Fail);
                     }
                 }

@@ -289,7 +289,7 @@ namespace RC_4H
                 }
                 MessageBox.Show(Language.LNG_SaveSuccess);  
             }
-            catch (Exception) { } 
+            catch (Exception) { MessageBox.Show(Language.LNG_SaveError); } 
         }
 
         private void chkClock_CheckedChanged(object sender, EventArgs e)

@@ -28,6 +28,7 @@ a.add_argument('--stop-button', choices=('on', 'off'), default='on', help='stop 
 a.add_argument('--user', default='', help='user information (100 bytes)')
 a.add_argument('--number', default='', help='device number (10 bytes)')
 a.add_argument('--clock-offset', type=int, default=0, help='logger clock minus PC clock, seconds')
+a.add_argument('--clock-lost', action='store_true', help='clock unreadable (all zero) until it is set')
 a.add_argument('--status', type=int, choices=range(4), default=1,
                help='0 not started, 1 recording, 2 stopped, 3 waiting for a delayed start')
 a.add_argument('--readings', type=int, default=250, help='readings held')
@@ -54,7 +55,7 @@ size = 4 if o.model == 42 else 2
 def info():
     i = st['interval']
     p = [0x55, st['station'], 0, o.model, 0, i // 3600, i // 60 % 60, i % 60] + st['high'] + st['low'] + dt(clock())
-    p += [st['status']] + dt(start) + [st['stop'], 0] + list(o.readings.to_bytes(2, 'big')) + dt(clock())
+    p += [st['status']] + dt(start) + [st['stop'], 0] + list(o.readings.to_bytes(2, 'big')) + ([0] * 7 if o.clock_lost else dt(clock()))
     p += list(st['user'] + st['number']) + [st['delay'], st['tone'], st['alarm'], st['unit'], st['tcal']]
     return frame(p + st['hhigh'] + st['hlow'] + [0, st['hcal']])
 
@@ -76,6 +77,7 @@ def answer(f):
             st.update(hhigh=list(f[18:20]), hlow=list(f[20:22]), hcal=f[23])
         return frame([0x55, 0xA0])
     if c == 0x07:
+        o.clock_lost = False
         o.clock_offset = round((datetime.datetime(f[4] * 256 + f[5], *f[6:11]) - datetime.datetime.now()).total_seconds())
         return frame([0x55, 0xA3])
     if c == 0x08:

@@ -32,6 +32,12 @@ namespace RC_4H.Tests
                 Assert.False(Ui.Saw(Language.LNG_InconsistentTime));
                 Assert.True(Math.Abs((LoggerClock() - DateTime.Now).TotalSeconds) < 60);
             }
+            using (new Logger("--clock-lost"))
+            {
+                Ui.Reset(DialogResult.No);
+                App.Click("tsbConnect");
+                Assert.True(Ui.Saw(Language.LNG_ClockSuccess));
+            }
         }
 
         [Fact]

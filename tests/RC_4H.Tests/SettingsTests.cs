@@ -86,6 +86,12 @@ namespace RC_4H.Tests
             Ui.Reset();
             App.Call(set, "button1_Click", null, EventArgs.Empty);
             Assert.True(Ui.Saw(Language.LNG_DateFormatErr));
+            set.rbtnTDefault.Checked = true;
+            set.rbtnDDefine.Checked = true;
+            set.txtDDdfine.Text = "yyyy'";
+            Ui.Reset();
+            App.Call(set, "button1_Click", null, EventArgs.Empty);
+            Assert.True(Ui.Saw(Language.LNG_SaveError));
             set.txtSmtp.Text = "127.0.0.1";
             set.txtEmail.Text = "logger@example.com";
             set.txtPassword.Text = "one";
@@ -147,6 +153,10 @@ namespace RC_4H.Tests
                 db.Open();
                 Assert.Equal("yyyy-MM-dd", new SqliteCommand("SELECT DateType FROM CS", db).ExecuteScalar().ToString().Trim());
             }
+            Ui.Reset();
+            Ui.FileName = backup;
+            App.Click("backupToolStripMenuItem");
+            Assert.True(Ui.PumpUntil(() => Ui.Saw(Language.LNG_Backup + Language.LNG_Success), 5000), string.Join("|", Ui.Shown));
             try
             {
                 Assert.True(DataLogger.UpDateCS("UPDATE CS SET DateType='yyyy.MM.dd' where num=1"));
