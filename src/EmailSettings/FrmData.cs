@@ -25,6 +25,8 @@ namespace EmailSettings
         private bool humid;
         private int recordNum;
         private string model, unit, user, devNumber, delay, strInterval;
+        // The connected logger's model, which Export replaces by the record's; put back on closing
+        private string loggerModel;
         private float upT, downT, upH, downH;
         private DateTime[] times = new DateTime[0];
         private float[] temps = new float[0], hums = new float[0];
@@ -287,6 +289,8 @@ namespace EmailSettings
         /// </summary>
         private void Export()
         {
+            if (loggerModel == null)
+                loggerModel = DataLogger.Model;
             DataLogger.Model = model;
             DataLogger.TemUnit = unit;
             DataLogger.userIfm = user;
@@ -304,6 +308,13 @@ namespace EmailSettings
                 using (FileStream fs = new FileStream(Application.StartupPath + "\\tmp.bmp", FileMode.Create))
                     bmp.Save(fs, ImageFormat.Bmp);
             }
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            if (loggerModel != null)
+                DataLogger.Model = loggerModel;
+            base.OnFormClosed(e);
         }
 
         private void Print()

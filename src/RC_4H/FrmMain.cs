@@ -1211,8 +1211,8 @@ namespace RC_4H
                         DataLogger.EAlist.Clear();
                         File.Copy(openFileDlg.FileName, DataLogger.DBName, true);
                         DataLogger.ConnDataBase();
+                        MessageBox.Show(Language.LNG_Return + Language.LNG_Success);
                     }
-                    MessageBox.Show(Language.LNG_Return + Language.LNG_Success);
                 }
                 catch (Exception)
                 {

@@ -76,6 +76,27 @@ namespace RC_4H.Tests
         }
 
         [Fact]
+        public void ExportingASavedRecordOfAnotherModelLeavesTheNextDownloadWhole()
+        {
+            ClearRecords();
+            Download("--model 42 --readings 120");
+            App.Click("tsbSave");
+            using (new Logger("--model 40 --readings 150"))
+            {
+                App.Click("tsbConnect");
+                App.Click("tsbInquiry");
+                Ui.Reset();
+                Ui.FileName = "/tmp/rc4h-" + Guid.NewGuid().ToString("N") + ".txt";
+                App.Click("tsbTxt");
+                App.Click("tsbUpload");
+                Assert.True(Ui.PumpUntil(() => Comm.upstop && App.Main.frmdata != null && App.Main.frmdata.Visible, 10000));
+                Assert.Equal(150, Comm.table1.Rows.Count);
+                Assert.Empty(Ui.Shown);
+            }
+            ClearRecords();
+        }
+
+        [Fact]
         public void SaveAndDeleteWithNothingOnShowSayThereIsNoData()
         {
             App.Main.ToString();

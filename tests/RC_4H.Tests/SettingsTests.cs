@@ -160,6 +160,12 @@ namespace RC_4H.Tests
             try
             {
                 Assert.True(DataLogger.UpDateCS("UPDATE CS SET DateType='yyyy.MM.dd' where num=1"));
+                Ui.Reset(DialogResult.No);
+                Ui.FileName = backup;
+                App.Click("returnToolStripMenuItem");
+                Assert.True(Ui.PumpUntil(() => Ui.Saw(Language.LNG_BackPrompt), 5000));
+                Ui.Pump(500);
+                Assert.False(Ui.Saw(Language.LNG_Return + Language.LNG_Success));
                 Ui.Reset(DialogResult.Yes);
                 Ui.FileName = backup;
                 App.Click("returnToolStripMenuItem");
