@@ -333,7 +333,7 @@ namespace RC_4H
                                 Comm.SetClock = false;
                             }
                         }
-                        else if (c > 0)
+                        else if (c > 0)//c stays 0 when the logger's clock can't be read: the flag set above stands
                         {
                             Comm.SetClock = false;
                         }
