@@ -538,11 +538,6 @@ namespace EmailSettings
 
                 byte[] head = new byte[5];
                 int sum = 0;
-                int eventYear1;
-                int eventYear2;
-
-                eventYear1 = DateTime.Now.Year / 256;
-                eventYear2 = DateTime.Now.Year % 256;
 
                 head[0] = 0x33;
                 head[1] = property[1];
@@ -691,7 +686,7 @@ namespace EmailSettings
                     sp1.DtrEnable = true;
                     sp1.DiscardOutBuffer();
                     sp1.ReceivedBytesThreshold = 1;
-                    sp1.DiscardInBuffer(); ;
+                    sp1.DiscardInBuffer();
 
                     sp1.Write(head, 0, lenth);
                     Thread.Sleep(500);
@@ -898,7 +893,7 @@ namespace EmailSettings
         {
             try
             {
-                int toRead = (int)sp1.BytesToRead;
+                int toRead = sp1.BytesToRead;
                 byte[] temp = new byte[toRead];
                 received_count += toRead;
                 sp1.Read(temp, 0, toRead);

@@ -721,15 +721,15 @@ namespace EmailSettings
                 ((Excel.Range)xSt.Columns[4]).NumberFormatLocal = "0.0_ ";
 
                 //9行 
-                ((Excel.Worksheet)xSt).Range["B1"].NumberFormat = "";
-                ((Excel.Worksheet)xSt).Range["B2"].NumberFormat = "";
-                ((Excel.Worksheet)xSt).Range["B3"].NumberFormat = "";
-                ((Excel.Worksheet)xSt).Range["B4"].NumberFormat = "";
-                ((Excel.Worksheet)xSt).Range["B5"].NumberFormat = "";
-                ((Excel.Worksheet)xSt).Range["B6"].NumberFormat = "";
-                ((Excel.Worksheet)xSt).Range["B7"].NumberFormat = "";
-                ((Excel.Worksheet)xSt).Range["B8"].NumberFormat = "";
-                ((Excel.Worksheet)xSt).Range["B9"].NumberFormat = "";
+                xSt.Range["B1"].NumberFormat = "";
+                xSt.Range["B2"].NumberFormat = "";
+                xSt.Range["B3"].NumberFormat = "";
+                xSt.Range["B4"].NumberFormat = "";
+                xSt.Range["B5"].NumberFormat = "";
+                xSt.Range["B6"].NumberFormat = "";
+                xSt.Range["B7"].NumberFormat = "";
+                xSt.Range["B8"].NumberFormat = "";
+                xSt.Range["B9"].NumberFormat = "";
                 string Log_Name;
                 if ((Model == "RC-4HA") || (Model == "RC-4HC"))
                 {
@@ -740,65 +740,65 @@ namespace EmailSettings
                     Log_Name = Model + Language.LNG_LoggerNameT;
                 }
 
-                ((Excel.Worksheet)xSt).Range["a1"].set_Value(Type.Missing, Language.LNG_Model);
-                ((Excel.Worksheet)xSt).Range["b1"].set_Value(Type.Missing, Log_Name);
-                ((Excel.Worksheet)xSt).Range["a2"].set_Value(Type.Missing, Language.LNG_UserInformation);
-                ((Excel.Worksheet)xSt).Range["b2"].set_Value(Type.Missing, userIfm);
-                ((Excel.Worksheet)xSt).Range["a3"].set_Value(Type.Missing, Language.LNG_Number);
-                ((Excel.Worksheet)xSt).Range["b3"].set_Value(Type.Missing, number);
-                ((Excel.Worksheet)xSt).Range["a4"].set_Value(Type.Missing, Language.LNG_Interval);
-                ((Excel.Worksheet)xSt).Range["b4"].set_Value(Type.Missing, str_Interval);
-                ((Excel.Worksheet)xSt).Range["a5"].set_Value(Type.Missing, Language.LNG_DelayTime);
-                ((Excel.Worksheet)xSt).Range["b5"].set_Value(Type.Missing, delaytime);
-                ((Excel.Worksheet)xSt).Range["a6"].set_Value(Type.Missing, Language.LNG_DataSum);
-                ((Excel.Worksheet)xSt).Range["b6"].set_Value(Type.Missing, str_recordnumber);
-                ((Excel.Worksheet)xSt).Range["a7"].set_Value(Type.Missing, Language.LNG_Temperature + Language.LNG_MaximumC);
-                ((Excel.Worksheet)xSt).Range["b7"].set_Value(Type.Missing, str_maxtempT);
-                ((Excel.Worksheet)xSt).Range["a8"].set_Value(Type.Missing, Language.LNG_Temperature + Language.LNG_MinimumC);
-                ((Excel.Worksheet)xSt).Range["b8"].set_Value(Type.Missing, str_mintempT);
-                ((Excel.Worksheet)xSt).Range["a9"].set_Value(Type.Missing, Language.LNG_Temperature + Language.LNG_Average);
-                ((Excel.Worksheet)xSt).Range["b9"].set_Value(Type.Missing, str_averageTemp);
+                xSt.Range["a1"].set_Value(Type.Missing, Language.LNG_Model);
+                xSt.Range["b1"].set_Value(Type.Missing, Log_Name);
+                xSt.Range["a2"].set_Value(Type.Missing, Language.LNG_UserInformation);
+                xSt.Range["b2"].set_Value(Type.Missing, userIfm);
+                xSt.Range["a3"].set_Value(Type.Missing, Language.LNG_Number);
+                xSt.Range["b3"].set_Value(Type.Missing, number);
+                xSt.Range["a4"].set_Value(Type.Missing, Language.LNG_Interval);
+                xSt.Range["b4"].set_Value(Type.Missing, str_Interval);
+                xSt.Range["a5"].set_Value(Type.Missing, Language.LNG_DelayTime);
+                xSt.Range["b5"].set_Value(Type.Missing, delaytime);
+                xSt.Range["a6"].set_Value(Type.Missing, Language.LNG_DataSum);
+                xSt.Range["b6"].set_Value(Type.Missing, str_recordnumber);
+                xSt.Range["a7"].set_Value(Type.Missing, Language.LNG_Temperature + Language.LNG_MaximumC);
+                xSt.Range["b7"].set_Value(Type.Missing, str_maxtempT);
+                xSt.Range["a8"].set_Value(Type.Missing, Language.LNG_Temperature + Language.LNG_MinimumC);
+                xSt.Range["b8"].set_Value(Type.Missing, str_mintempT);
+                xSt.Range["a9"].set_Value(Type.Missing, Language.LNG_Temperature + Language.LNG_Average);
+                xSt.Range["b9"].set_Value(Type.Missing, str_averageTemp);
 
-                ((Excel.Worksheet)xSt).Range["a10"].set_Value(Type.Missing, Language.LNG_Temperature + Language.LNG_AlarmUpperLimit);
-                ((Excel.Worksheet)xSt).Range["b10"].set_Value(Type.Missing, str_uplimiT);
-                ((Excel.Worksheet)xSt).Range["a11"].set_Value(Type.Missing, Language.LNG_Temperature + Language.LNG_AlarmLowerLimit);
-                ((Excel.Worksheet)xSt).Range["b11"].set_Value(Type.Missing, str_downlimT);
+                xSt.Range["a10"].set_Value(Type.Missing, Language.LNG_Temperature + Language.LNG_AlarmUpperLimit);
+                xSt.Range["b10"].set_Value(Type.Missing, str_uplimiT);
+                xSt.Range["a11"].set_Value(Type.Missing, Language.LNG_Temperature + Language.LNG_AlarmLowerLimit);
+                xSt.Range["b11"].set_Value(Type.Missing, str_downlimT);
 
                 int ri = 0;
                 if ((Model == "RC-4HA") || (Model == "RC-4HC"))
                 {
                     ri = 5;
-                    ((Excel.Worksheet)xSt).Range["a12"].set_Value(Type.Missing, Language.LNG_Humidity + Language.LNG_MaximumC);
-                    ((Excel.Worksheet)xSt).Range["b12"].set_Value(Type.Missing, str_maxtempH);
-                    ((Excel.Worksheet)xSt).Range["a13"].set_Value(Type.Missing, Language.LNG_Humidity + Language.LNG_MinimumC);
-                    ((Excel.Worksheet)xSt).Range["b13"].set_Value(Type.Missing, str_mintempH);
-                    ((Excel.Worksheet)xSt).Range["a14"].set_Value(Type.Missing, Language.LNG_Humidity + Language.LNG_Average);
-                    ((Excel.Worksheet)xSt).Range["b14"].set_Value(Type.Missing, str_averageHum);
-                    ((Excel.Worksheet)xSt).Range["a15"].set_Value(Type.Missing, Language.LNG_Humidity + Language.LNG_AlarmUpperLimit);
-                    ((Excel.Worksheet)xSt).Range["b15"].set_Value(Type.Missing, str_uplimiH);
-                    ((Excel.Worksheet)xSt).Range["a16"].set_Value(Type.Missing, Language.LNG_Humidity + Language.LNG_AlarmLowerLimit);
-                    ((Excel.Worksheet)xSt).Range["b16"].set_Value(Type.Missing, str_downlimH);
+                    xSt.Range["a12"].set_Value(Type.Missing, Language.LNG_Humidity + Language.LNG_MaximumC);
+                    xSt.Range["b12"].set_Value(Type.Missing, str_maxtempH);
+                    xSt.Range["a13"].set_Value(Type.Missing, Language.LNG_Humidity + Language.LNG_MinimumC);
+                    xSt.Range["b13"].set_Value(Type.Missing, str_mintempH);
+                    xSt.Range["a14"].set_Value(Type.Missing, Language.LNG_Humidity + Language.LNG_Average);
+                    xSt.Range["b14"].set_Value(Type.Missing, str_averageHum);
+                    xSt.Range["a15"].set_Value(Type.Missing, Language.LNG_Humidity + Language.LNG_AlarmUpperLimit);
+                    xSt.Range["b15"].set_Value(Type.Missing, str_uplimiH);
+                    xSt.Range["a16"].set_Value(Type.Missing, Language.LNG_Humidity + Language.LNG_AlarmLowerLimit);
+                    xSt.Range["b16"].set_Value(Type.Missing, str_downlimH);
                 }
                 else
                 {
                     ri = 0;
                 }
 
-                ((Excel.Worksheet)xSt).Range["a" + (12 + ri).ToString()].set_Value(Type.Missing, Language.LNG_BeginTime);
-                ((Excel.Worksheet)xSt).Range["b" + (12 + ri).ToString()].set_Value(Type.Missing, str_starttime);
-                ((Excel.Worksheet)xSt).Range["a" + (13 + ri).ToString()].set_Value(Type.Missing, Language.LNG_EndTime);
-                ((Excel.Worksheet)xSt).Range["b" + (13 + ri).ToString()].set_Value(Type.Missing, str_stoptime);
-                ((Excel.Worksheet)xSt).Range["a" + (14 + ri).ToString()].set_Value(Type.Missing, Language.LNG_DateType);
-                ((Excel.Worksheet)xSt).Range["b" + (14 + ri).ToString()].set_Value(Type.Missing, datetype + " " + timetype);
-                ((Excel.Worksheet)xSt).Range["a" + (15 + ri).ToString()].set_Value(Type.Missing, Language.LNG_TemUnit);
-                ((Excel.Worksheet)xSt).Range["b" + (15 + ri).ToString()].set_Value(Type.Missing, TemUnit);
+                xSt.Range["a" + (12 + ri).ToString()].set_Value(Type.Missing, Language.LNG_BeginTime);
+                xSt.Range["b" + (12 + ri).ToString()].set_Value(Type.Missing, str_starttime);
+                xSt.Range["a" + (13 + ri).ToString()].set_Value(Type.Missing, Language.LNG_EndTime);
+                xSt.Range["b" + (13 + ri).ToString()].set_Value(Type.Missing, str_stoptime);
+                xSt.Range["a" + (14 + ri).ToString()].set_Value(Type.Missing, Language.LNG_DateType);
+                xSt.Range["b" + (14 + ri).ToString()].set_Value(Type.Missing, datetype + " " + timetype);
+                xSt.Range["a" + (15 + ri).ToString()].set_Value(Type.Missing, Language.LNG_TemUnit);
+                xSt.Range["b" + (15 + ri).ToString()].set_Value(Type.Missing, TemUnit);
 
-                ((Excel.Worksheet)xSt).Range["a" + (16 + ri).ToString()].set_Value(Type.Missing, Language.LNG_Number);
-                ((Excel.Worksheet)xSt).Range["b" + (16 + ri).ToString()].set_Value(Type.Missing, Language.LNG_Time);
-                ((Excel.Worksheet)xSt).Range["c" + (16 + ri).ToString()].set_Value(Type.Missing, Language.LNG_Temperature + TemUnit);
+                xSt.Range["a" + (16 + ri).ToString()].set_Value(Type.Missing, Language.LNG_Number);
+                xSt.Range["b" + (16 + ri).ToString()].set_Value(Type.Missing, Language.LNG_Time);
+                xSt.Range["c" + (16 + ri).ToString()].set_Value(Type.Missing, Language.LNG_Temperature + TemUnit);
                 if ((Model == "RC-4HA") || (Model == "RC-4HC"))
                 {
-                    ((Excel.Worksheet)xSt).Range["d" + (16 + ri).ToString()].set_Value(Type.Missing, Language.LNG_Humidity + HumUnit);
+                    xSt.Range["d" + (16 + ri).ToString()].set_Value(Type.Missing, Language.LNG_Humidity + HumUnit);
                 }
 
                 Excel.Worksheet xSt2 = (Excel.Worksheet)xBk.ActiveSheet;
@@ -1125,7 +1125,7 @@ ref oMissings1, ref oMissings2, ref oMissings3, ref oMissings4, ref oMissings5, 
                             }
                         }
                     }
-                    i = i + (ml * 2); ;
+                    i = i + (ml * 2);
                 }
                 // 定义图片尺寸 
                 img.ScaleAbsolute(465, 300);
