@@ -53,8 +53,8 @@ namespace RC_4H
             tsbConnect.Click += new EventHandler(connectDataLogger);
             connectionToolStripMenuItem.Click += new EventHandler(connectDataLogger);
 
-            tsbUpload.Click += new EventHandler(upLoad2);
-            upLoadToolStripMenuItem.Click += new EventHandler(upLoad2);
+            tsbUpload.Click += new EventHandler(upLoad);
+            upLoadToolStripMenuItem.Click += new EventHandler(upLoad);
 
             tsbSetParameter.Click += new EventHandler(parameteSet);
             parameterSetToolStripMenuItem.Click += new EventHandler(parameteSet);
@@ -90,7 +90,7 @@ namespace RC_4H
         /// <summary>
         /// 加载时初始化界面、数据库和串口
         /// </summary>
-        private void FrmSerialPort_Load(object sender, EventArgs e)
+        private void FrmMain_Load(object sender, EventArgs e)
         {
             //易容菜单
             foreach (Control c in this.Controls)
@@ -373,7 +373,7 @@ namespace RC_4H
         /// <summary>
         /// 连接下载数据
         /// </summary>
-        private void upLoad2(object sender, EventArgs e)
+        private void upLoad(object sender, EventArgs e)
         {
             try
             { 
