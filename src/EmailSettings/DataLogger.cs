@@ -190,13 +190,13 @@ namespace EmailSettings
             {
                 try
                 {
-                    float f = (float)Math.Round((double)((C * (1.8)) + 32), 1);
+                    float f = (float)Math.Round((C * (1.8)) + 32, 1);
                     return f;
                 }
 
                 catch
                 {
-                    float f = (float)Math.Round((double)(C), 1);
+                    float f = (float)Math.Round(C, 1);
                     return f;
                 }
             }
@@ -211,7 +211,7 @@ namespace EmailSettings
             {
                 try
                 {
-                    float f = (float)Math.Round((double)(((F - 32) * 5) / 9), 1);
+                    float f = (float)Math.Round(((F - 32) * 5) / 9, 1);
                     return f;
                 }
 
