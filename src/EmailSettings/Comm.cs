@@ -901,293 +901,293 @@ namespace EmailSettings
                 // so appending and parsing hold the same lock as every clear.
                 lock (buffer)
                 {
-                    buffer.AddRange(temp);
+                buffer.AddRange(temp);
 
-                    switch (task)
-                    {
-                        // Short replies (cases 1, 3, 4, 5, 8, 9) need only 3 bytes; the value at index
-                        // 1 must match the one expected for that task, and no checksum is checked.
-                        case 1:
-                            if (buffer.Count >= 3)
+                switch (task)
+                {
+                    // Short replies (cases 1, 3, 4, 5, 8, 9) need only 3 bytes; the value at index
+                    // 1 must match the one expected for that task, and no checksum is checked.
+                    case 1:
+                        if (buffer.Count >= 3)
+                        {
+                            if (buffer[1] == 0xa5)
                             {
-                                if (buffer[1] == 0xa5)
+                                IsHands = true;
+                            }
+                        }
+                        break;
+
+                    // Attempt 3 uses offset 6, so it expects 154 bytes instead of 160, with the
+                    // checksum at index 153 instead of 159.
+                    case 2:
+                        int offset;
+                        if (oldOrNewRC4 < 3)
+                            offset = 0;
+                        else
+                            offset = 6;
+
+                        if (buffer.Count >= (160 - offset))
+                        {
+                            int sum = 0;
+                            for (int i = 0; i <= 158 - offset; i++)
+                                sum += buffer[i];
+                            // The reply counts only if the byte sum of everything before the
+                            // checksum position, mod 256, matches the checksum byte and the first
+                            // byte is 0x55.
+                            if (buffer[159 - offset] == (sum % 256))
+                                if (buffer[0] == 0x55)
                                 {
-                                    IsHands = true;
+                                    isconnection = true;
+                                    // Sized from buffer.Count, so any extra bytes received beyond
+                                    // the reply are copied as well.
+                                    property = new byte[buffer.Count];
+                                    for (int i = 0; i < property.Length; i++)
+                                        property[i] = 0x00;
+                                    buffer.CopyTo(property);
+
+                                    if (oldOrNewRC4 < 3)
+                                    {
+                                        // Byte 3 selects the model and reading size: 41 and 42
+                                        // carry 4-byte readings with humidity, while 40 and any
+                                        // unknown code fall back to RC-4 with 2-byte readings.
+                                        switch (property[3])
+                                        {
+                                            case 40:
+                                                DataLogger.Model = "RC-4";
+                                                dataLen = 2;
+                                                break;
+                                            case 41:
+                                                DataLogger.Model = "RC-4HA";
+                                                dataLen = 4;
+                                                break;
+                                            case 42:
+                                                DataLogger.Model = "RC-4HC";
+                                                dataLen = 4;
+                                                break;
+
+                                            default:
+                                                DataLogger.Model = "RC-4";
+                                                dataLen = 2;
+                                                break;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        DataLogger.Model = "RC4";
+                                        dataLen = 2;
+                                    }
+                                }
+                        }
+                        break;
+
+
+                    case 3:
+                        if (buffer.Count >= 3)
+                        {
+                            if (buffer[1] == 0xa0)
+                            {
+                                IsParameter = true;
+                            }
+                        }
+                        break;
+
+                    case 4:
+                        if (buffer.Count >= 3)
+                        {
+                            if (buffer[1] == 0xa3)
+                            {
+                                IsClock = true;
+                            }
+                        }
+                        break;
+
+                    case 5:
+                        if (buffer.Count >= 3)
+                        {
+                            if (buffer[1] == 0xab)
+                            {
+                                IsUser = true;
+                            }
+                        }
+                        break;
+
+                    case 6:
+                        // The count reply is 11 bytes, with a byte-sum checksum over bytes 0 to 9
+                        // stored in byte 10.
+                        if (buffer.Count >= 11)
+                        {
+                            int sum = 0;
+                            for (int i = 0; i <= 9; i++)
+                                sum += buffer[i];
+                            if (buffer[10] == (sum % 256))
+                            {
+                                IsDataSum = true;
+                                // The count is big-endian in bytes 1 and 2. For example, bytes
+                                // 0x00 0xFA give 250 readings: upsum 2, singular 50, then upsum
+                                // becomes 3.
+                                datasum = (buffer[1] * 256 + buffer[2]);
+                                upsum = (buffer[1] * 256 + buffer[2]) / datapacket;
+                                singular = (buffer[1] * 256 + buffer[2]) % datapacket;
+                                if (singular > 0)
+                                    upsum++;
+                                upsucess = new bool[upsum];
+                                for (int i = 0; i < upsum; i++)
+                                    upsucess[i] = false;
+                                UploadIndex = 0;
+                                upstop = false;
+                                try
+                                {
+                                    // The text is built from property as year (bytes 20 and 21,
+                                    // big-endian), then month, day, hour, minute and second, and
+                                    // parsed with the current culture.
+                                    startTime = Convert.ToDateTime(
+                                        (int)property[20] * 256 + property[21] + "-" + property[22] + "-" + property[23] + " " + property[24] + ":" + property[25] + ":" + property[26]);
+
+                                }
+                                catch (Exception e1)
+                                {
+                                    // Any parse failure, such as zeros left by a failed
+                                    // connection, falls back to a fixed start time instead of
+                                    // aborting the download.
+                                    startTime = new DateTime(2001, 1, 1, 1, 0, 0);
                                 }
                             }
-                            break;
+                        }
+                        break;
 
-                        // Attempt 3 uses offset 6, so it expects 154 bytes instead of 160, with the
-                        // checksum at index 153 instead of 159.
-                        case 2:
-                            int offset;
-                            if (oldOrNewRC4 < 3)
-                                offset = 0;
+                    case 7:
+                        // Handles one packet: a leading byte, the readings, then a checksum byte.
+                        // A verified packet becomes table rows and starts the thread that requests
+                        // the next one.
+                        int sum1 = 0;
+
+                        if (UploadIndex < upsum)
+                        {
+                            // The final packet is shorter only when singular is nonzero. With
+                            // dataLen 4, full packets are 100 × 4 + 2 = 402 bytes; a final
+                            // 50-reading packet with dataLen 2 is 102 bytes.
+                            if (((UploadIndex == (upsum - 1)) & (singular > 0)))
+                                nowlen = singular * dataLen + 2;
                             else
-                                offset = 6;
-
-                            if (buffer.Count >= (160 - offset))
+                                nowlen = datapacket * dataLen + 2;
+                            // Requires an exact length match, so the packet is processed once,
+                            // when its last byte arrives; a buffer that overshoots never matches.
+                            if (buffer.Count == nowlen)
                             {
-                                int sum = 0;
-                                for (int i = 0; i <= 158 - offset; i++)
-                                    sum += buffer[i];
-                                // The reply counts only if the byte sum of everything before the
-                                // checksum position, mod 256, matches the checksum byte and the first
-                                // byte is 0x55.
-                                if (buffer[159 - offset] == (sum % 256))
-                                    if (buffer[0] == 0x55)
+                                byte[] bufferc = new byte[nowlen];
+                                buffer.CopyTo(bufferc);
+                                for (int i = 0; i <= nowlen - 2; i++)
+                                    sum1 += bufferc[i];
+                                if (bufferc[nowlen - 1] == sum1 % 256)
+                                {
+                                    DataRow row;
+                                    upsucess[UploadIndex] = true;
+                                    UploadIndex++;
+                                    if (DataLogger.Model == "RC-4HA" || DataLogger.Model == "RC-4HC")
                                     {
-                                        isconnection = true;
-                                        // Sized from buffer.Count, so any extra bytes received beyond
-                                        // the reply are copied as well.
-                                        property = new byte[buffer.Count];
-                                        for (int i = 0; i < property.Length; i++)
-                                            property[i] = 0x00;
-                                        buffer.CopyTo(property);
-
-                                        if (oldOrNewRC4 < 3)
+                                        // Readings start at index 1 and step by dataLen, so a
+                                        // 402-byte packet reads i = 1, 5, ..., 397, and its last
+                                        // reading ends at byte 400, just before the checksum.
+                                        for (int i = 1; i <= (nowlen - 3); i += dataLen)
                                         {
-                                            // Byte 3 selects the model and reading size: 41 and 42
-                                            // carry 4-byte readings with humidity, while 40 and any
-                                            // unknown code fall back to RC-4 with 2-byte readings.
-                                            switch (property[3])
-                                            {
-                                                case 40:
-                                                    DataLogger.Model = "RC-4";
-                                                    dataLen = 2;
-                                                    break;
-                                                case 41:
-                                                    DataLogger.Model = "RC-4HA";
-                                                    dataLen = 4;
-                                                    break;
-                                                case 42:
-                                                    DataLogger.Model = "RC-4HC";
-                                                    dataLen = 4;
-                                                    break;
+                                            row = table1.NewRow();
+                                            // The raw big-endian value is tenths. Values at or
+                                            // above 32767 are treated as negative: 0xFF9C = 65436
+                                            // gives 6543.6 - 6553.6 = -10.0.
+                                            if (((bufferc[i]) * 256 + bufferc[i + 1]) < 32767)
+                                                row["temp"] = ((bufferc[i]) * 256 + bufferc[i + 1]) / 10.0;
+                                            else
+                                                row["temp"] = ((bufferc[i]) * 256 + bufferc[i + 1]) / 10.0 - 6553.6;
+                                            // Any humidity raw value at or above 32767 is stored
+                                            // as 888.8 instead of being decoded.
+                                            if (((bufferc[i + 2]) * 256 + bufferc[i + 3]) < 32767)
+                                                row["hum"] = ((bufferc[i + 2]) * 256 + bufferc[i + 3]) / 10.0;
+                                            else
+                                                row["hum"] = 888.8;
 
-                                                default:
-                                                    DataLogger.Model = "RC-4";
-                                                    dataLen = 2;
-                                                    break;
-                                            }
-                                        }
-                                        else
-                                        {
-                                            DataLogger.Model = "RC4";
-                                            dataLen = 2;
+                                            // ids continue from the last row, so they run 1, 2, 3
+                                            // and so on across all packets of one download.
+                                            if (table1.Rows.Count == 0)
+                                                row["id"] = 1;
+                                            else
+                                                row["id"] = (int)table1.Rows[table1.Rows.Count - 1]["id"] + 1;
+                                            int tempnum = (int)row["id"] - 1;
+                                            // Each reading's time is the start time plus (id - 1)
+                                            // × DataLogger.Interval seconds; with an interval of
+                                            // 60, id 3 lands 120 seconds after startTime. The long
+                                            // multiply avoids int overflow on long recordings.
+                                            long realSec = (long)tempnum * (long)DataLogger.Interval;
+                                            row["time"] = startTime.AddSeconds((double)realSec);
+
+                                            table1.Rows.Add(row);
                                         }
                                     }
-                            }
-                            break;
-
-
-                        case 3:
-                            if (buffer.Count >= 3)
-                            {
-                                if (buffer[1] == 0xa0)
-                                {
-                                    IsParameter = true;
-                                }
-                            }
-                            break;
-
-                        case 4:
-                            if (buffer.Count >= 3)
-                            {
-                                if (buffer[1] == 0xa3)
-                                {
-                                    IsClock = true;
-                                }
-                            }
-                            break;
-
-                        case 5:
-                            if (buffer.Count >= 3)
-                            {
-                                if (buffer[1] == 0xab)
-                                {
-                                    IsUser = true;
-                                }
-                            }
-                            break;
-
-                        case 6:
-                            // The count reply is 11 bytes, with a byte-sum checksum over bytes 0 to 9
-                            // stored in byte 10.
-                            if (buffer.Count >= 11)
-                            {
-                                int sum = 0;
-                                for (int i = 0; i <= 9; i++)
-                                    sum += buffer[i];
-                                if (buffer[10] == (sum % 256))
-                                {
-                                    IsDataSum = true;
-                                    // The count is big-endian in bytes 1 and 2. For example, bytes
-                                    // 0x00 0xFA give 250 readings: upsum 2, singular 50, then upsum
-                                    // becomes 3.
-                                    datasum = (buffer[1] * 256 + buffer[2]);
-                                    upsum = (buffer[1] * 256 + buffer[2]) / datapacket;
-                                    singular = (buffer[1] * 256 + buffer[2]) % datapacket;
-                                    if (singular > 0)
-                                        upsum++;
-                                    upsucess = new bool[upsum];
-                                    for (int i = 0; i < upsum; i++)
-                                        upsucess[i] = false;
-                                    UploadIndex = 0;
-                                    upstop = false;
-                                    try
+                                    else
                                     {
-                                        // The text is built from property as year (bytes 20 and 21,
-                                        // big-endian), then month, day, hour, minute and second, and
-                                        // parsed with the current culture.
-                                        startTime = Convert.ToDateTime(
-                                            (int)property[20] * 256 + property[21] + "-" + property[22] + "-" + property[23] + " " + property[24] + ":" + property[25] + ":" + property[26]);
-
-                                    }
-                                    catch (Exception e1)
-                                    {
-                                        // Any parse failure, such as zeros left by a failed
-                                        // connection, falls back to a fixed start time instead of
-                                        // aborting the download.
-                                        startTime = new DateTime(2001, 1, 1, 1, 0, 0);
-                                    }
-                                }
-                            }
-                            break;
-
-                        case 7:
-                            // Handles one packet: a leading byte, the readings, then a checksum byte.
-                            // A verified packet becomes table rows and starts the thread that requests
-                            // the next one.
-                            int sum1 = 0;
-
-                            if (UploadIndex < upsum)
-                            {
-                                // The final packet is shorter only when singular is nonzero. With
-                                // dataLen 4, full packets are 100 × 4 + 2 = 402 bytes; a final
-                                // 50-reading packet with dataLen 2 is 102 bytes.
-                                if (((UploadIndex == (upsum - 1)) & (singular > 0)))
-                                    nowlen = singular * dataLen + 2;
-                                else
-                                    nowlen = datapacket * dataLen + 2;
-                                // Requires an exact length match, so the packet is processed once,
-                                // when its last byte arrives; a buffer that overshoots never matches.
-                                if (buffer.Count == nowlen)
-                                {
-                                    byte[] bufferc = new byte[nowlen];
-                                    buffer.CopyTo(bufferc);
-                                    for (int i = 0; i <= nowlen - 2; i++)
-                                        sum1 += bufferc[i];
-                                    if (bufferc[nowlen - 1] == sum1 % 256)
-                                    {
-                                        DataRow row;
-                                        upsucess[UploadIndex] = true;
-                                        UploadIndex++;
-                                        if (DataLogger.Model == "RC-4HA" || DataLogger.Model == "RC-4HC")
+                                        for (int i = 1; i <= (nowlen - 3); i += dataLen)
                                         {
-                                            // Readings start at index 1 and step by dataLen, so a
-                                            // 402-byte packet reads i = 1, 5, ..., 397, and its last
-                                            // reading ends at byte 400, just before the checksum.
-                                            for (int i = 1; i <= (nowlen - 3); i += dataLen)
-                                            {
-                                                row = table1.NewRow();
-                                                // The raw big-endian value is tenths. Values at or
-                                                // above 32767 are treated as negative: 0xFF9C = 65436
-                                                // gives 6543.6 - 6553.6 = -10.0.
-                                                if (((bufferc[i]) * 256 + bufferc[i + 1]) < 32767)
-                                                    row["temp"] = ((bufferc[i]) * 256 + bufferc[i + 1]) / 10.0;
-                                                else
-                                                    row["temp"] = ((bufferc[i]) * 256 + bufferc[i + 1]) / 10.0 - 6553.6;
-                                                // Any humidity raw value at or above 32767 is stored
-                                                // as 888.8 instead of being decoded.
-                                                if (((bufferc[i + 2]) * 256 + bufferc[i + 3]) < 32767)
-                                                    row["hum"] = ((bufferc[i + 2]) * 256 + bufferc[i + 3]) / 10.0;
-                                                else
-                                                    row["hum"] = 888.8;
+                                            row = table1.NewRow();
+                                            if (((bufferc[i]) * 256 + bufferc[i + 1]) < 32767)
+                                                row["temp"] = ((bufferc[i]) * 256 + bufferc[i + 1]) / 10.0;
+                                            else
+                                                row["temp"] = ((bufferc[i]) * 256 + bufferc[i + 1]) / 10.0 - 6553.6;
 
-                                                // ids continue from the last row, so they run 1, 2, 3
-                                                // and so on across all packets of one download.
-                                                if (table1.Rows.Count == 0)
-                                                    row["id"] = 1;
-                                                else
-                                                    row["id"] = (int)table1.Rows[table1.Rows.Count - 1]["id"] + 1;
-                                                int tempnum = (int)row["id"] - 1;
-                                                // Each reading's time is the start time plus (id - 1)
-                                                // × DataLogger.Interval seconds; with an interval of
-                                                // 60, id 3 lands 120 seconds after startTime. The long
-                                                // multiply avoids int overflow on long recordings.
-                                                long realSec = (long)tempnum * (long)DataLogger.Interval;
-                                                row["time"] = startTime.AddSeconds((double)realSec);
+                                            if (table1.Rows.Count == 0)
+                                                row["id"] = 1;
+                                            else
+                                                row["id"] = (int)table1.Rows[table1.Rows.Count - 1]["id"] + 1;
+                                            int tempnum = (int)row["id"] - 1;
+                                            long realSec = (long)tempnum * (long)DataLogger.Interval;
+                                            row["time"] = startTime.AddSeconds((double)realSec);
 
-                                                table1.Rows.Add(row);
-                                            }
-                                        }
-                                        else
-                                        {
-                                            for (int i = 1; i <= (nowlen - 3); i += dataLen)
-                                            {
-                                                row = table1.NewRow();
-                                                if (((bufferc[i]) * 256 + bufferc[i + 1]) < 32767)
-                                                    row["temp"] = ((bufferc[i]) * 256 + bufferc[i + 1]) / 10.0;
-                                                else
-                                                    row["temp"] = ((bufferc[i]) * 256 + bufferc[i + 1]) / 10.0 - 6553.6;
-
-                                                if (table1.Rows.Count == 0)
-                                                    row["id"] = 1;
-                                                else
-                                                    row["id"] = (int)table1.Rows[table1.Rows.Count - 1]["id"] + 1;
-                                                int tempnum = (int)row["id"] - 1;
-                                                long realSec = (long)tempnum * (long)DataLogger.Interval;
-                                                row["time"] = startTime.AddSeconds((double)realSec);
-
-                                                table1.Rows.Add(row);
-                                            }
-
+                                            table1.Rows.Add(row);
                                         }
 
-                                        // Must be set before the next thread starts: after the last
-                                        // packet, that thread receives index upsum and relies on
-                                        // upstop to return without indexing upsucess.
-                                        if (UploadIndex >= upsum)
-                                            upstop = true;
-                                        // The port is closed here, and the next upcommand reopens it.
-                                        if (sp1.IsOpen)
-                                            sp1.Close();
-                                        Thread.Sleep(50);
-                                        // Each verified packet starts a fresh thread for the next
-                                        // request, so the chain advances from this handler rather than
-                                        // from a loop.
-                                        mythread = new Thread(new ParameterizedThreadStart(upload));
-                                        mythread.SetApartmentState(ApartmentState.MTA);
-                                        mythread.Start(UploadIndex);
                                     }
+
+                                    // Must be set before the next thread starts: after the last
+                                    // packet, that thread receives index upsum and relies on
+                                    // upstop to return without indexing upsucess.
+                                    if (UploadIndex >= upsum)
+                                        upstop = true;
+                                    // The port is closed here, and the next upcommand reopens it.
+                                    if (sp1.IsOpen)
+                                        sp1.Close();
+                                    Thread.Sleep(50);
+                                    // Each verified packet starts a fresh thread for the next
+                                    // request, so the chain advances from this handler rather than
+                                    // from a loop.
+                                    mythread = new Thread(new ParameterizedThreadStart(upload));
+                                    mythread.SetApartmentState(ApartmentState.MTA);
+                                    mythread.Start(UploadIndex);
                                 }
                             }
-                            break;
+                        }
+                        break;
 
-                        case 8:
-                            if (buffer.Count >= 3)
+                    case 8:
+                        if (buffer.Count >= 3)
+                        {
+                            if (buffer[1] == 0xa7)
                             {
-                                if (buffer[1] == 0xa7)
-                                {
-                                    IsId = true;
-                                }
+                                IsId = true;
                             }
-                            break;
+                        }
+                        break;
 
-                        case 9:
-                            if (buffer.Count >= 3)
+                    case 9:
+                        if (buffer.Count >= 3)
+                        {
+                            if (buffer[1] == 0xaa)
                             {
-                                if (buffer[1] == 0xaa)
-                                {
-                                    StopRecord = true;
-                                }
+                                StopRecord = true;
                             }
-                            break;
+                        }
+                        break;
 
-                        default:
-                            break;
-                    }
+                    default:
+                        break;
+                }
                 }
             }
             catch (Exception e1)
